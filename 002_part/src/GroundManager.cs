@@ -42,7 +42,7 @@ public class GroundManager : MonoBehaviour {
 			// Clouds and mountains are offset by up to 20 along z so they don't line up.
 			c.Translate(0, 0, Random.Range(-20, 20));
 			float ran = Random.Range(0.5f, 0.9f);
-			c.localScale.Set(ran, ran, ran);
+			c.localScale = new Vector3(ran, ran, ran);
 			nextPos.z += cloudLength;
 			cloudQueue.Enqueue(c);
 		}
@@ -54,7 +54,7 @@ public class GroundManager : MonoBehaviour {
 			m.localPosition = nextPos;
 			m.Translate(0, 0, Random.Range(-20, 20));
 			float ran2 = Random.Range(0.5f, 0.9f);
-			m.localScale.Set(ran2, ran2, ran2);
+			m.localScale = new Vector3(ran2, ran2, ran2);
 			nextPos.z += mountainLength;
 			mountainQueue.Enqueue(m);
 		}
