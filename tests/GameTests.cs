@@ -98,6 +98,8 @@ public class GameTests {
 			.Where(t => t.gameObject.name == "Ground(Clone)").OrderBy(t => t.position.z).First();
 		Steps(39);
 		Assert.InRange(first.position.z, -20 - 40 / 3f + 100 - 0.1f, -20 - 40 / 3f + 100 + 0.1f);
+		Assert.All(Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.gameObject.name == "Cloud(Clone)" || t.gameObject.name == "Mountain(Clone)"),
+			t => Assert.InRange(t.localScale.x, 0.5f, 0.9f));
 	}
 
 	[Fact]
@@ -107,6 +109,10 @@ public class GameTests {
 		Steps(30);
 		Assert.Equal(1, coin.audio.playCount);
 		Assert.InRange(gm.score, 109.9f, 110.1f);
+		// Met again after leaving, the same coin scores nothing more.
+		coin.transform.position = new Vector3(0, 3, 0);
+		Steps(1);
+		Assert.Equal(1, coin.audio.playCount);
 	}
 
 	[Fact]
@@ -155,6 +161,16 @@ public class GameTests {
 		Steps(30);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Obstacle"));
 		Assert.Equal(0, Trails());
+
+		// Obstacle4 speeds up by the same amount in a second at 30 frames a second as at 60.
+		float[] reached = new[] { 60, 30 }.Select(rate => {
+			Load();
+			Time.deltaTime = 1f / rate;
+			Transform speeder = Spawn<Transform>(items.obs4Prefab, 0, 60);
+			Steps(rate);
+			return speeder.position.z;
+		}).ToArray();
+		Assert.InRange(reached[0] - reached[1], -0.3f, 0.3f);
 	}
 
 	[Fact]
@@ -294,5 +310,9 @@ public class GameTests {
 		Assert.Equal(75, gm.Hud.scoreCounterStyle.fontSize);
 		Steps(5);
 		Assert.Equal(65, gm.Hud.scoreCounterStyle.fontSize);
+		// At 200 frames a second it still shrinks back, 0.6 of a point a frame.
+		Time.deltaTime = 1f / 200;
+		Steps(30);
+		Assert.Equal(50, gm.Hud.scoreCounterStyle.fontSize);
 	}
 }

@@ -28,7 +28,7 @@ public class Coin : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter (Collider collider) {
-		if (collider.gameObject.CompareTag("Player")) {
+		if (!hit && collider.gameObject.CompareTag("Player")) {
 			audio.Play();
 			GameManager.gm.AddScore(100);
 			Transform p = Instantiate(coinParticle) as Transform;

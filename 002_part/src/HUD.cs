@@ -9,6 +9,7 @@ public class HUD : MonoBehaviour {
 	
 	public Font hudFont;
 	private float defaultFontSize;
+	private float shrink;
 	
 	// Use this for initialization
 	void Start () {
@@ -40,9 +41,11 @@ public class HUD : MonoBehaviour {
 		scoreCounterStyle.normal.textColor = hudColor;
 		
 		// After a pop, the font shrinks by about 120 points per second back down to its default
-		// size.
+		// size. The fraction of a point left over is kept for the next frame.
 		if (scoreCounterStyle.fontSize > defaultFontSize) {
-			scoreCounterStyle.fontSize -= (int)(Time.deltaTime * 120);
+			shrink += Time.deltaTime * 120;
+			scoreCounterStyle.fontSize -= (int)shrink;
+			shrink -= (int)shrink;
 		} else if (scoreCounterStyle.fontSize < defaultFontSize) {
 			scoreCounterStyle.fontSize = (int)defaultFontSize;
 		}

@@ -25,9 +25,9 @@ public class Obstacle4 : MonoBehaviour {
 	{
 		life += Time.deltaTime;
 		
-		// The life² term is added per frame and not scaled by deltaTime, so the speed-up depends
-		// on frame rate.
-		rigidbody.transform.Translate(0, 0, -speed * GameManager.gm.trackSpeed * GameManager.gm.gameSpeed * Time.deltaTime - life * life * 0.06f);
+		// The life² speed-up is 0.06 a frame at 60 frames a second, scaled by deltaTime so it
+		// holds at any frame rate.
+		rigidbody.transform.Translate(0, 0, -speed * GameManager.gm.trackSpeed * GameManager.gm.gameSpeed * Time.deltaTime - life * life * 0.06f * Time.deltaTime * 60);
 		
 		if (hit)
 		{

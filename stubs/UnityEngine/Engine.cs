@@ -59,7 +59,7 @@ namespace UnityEngine {
 			}
 		}
 
-		/// <summary>Empties the scene and the run's storage and input, and restarts the random sequence.</summary>
+		/// <summary>Empties the scene and the run's storage and input, and restarts the random sequence and the frame length.</summary>
 		public static void Reset() {
 			foreach (GameObject g in scene) {
 				g.destroyed = true;
@@ -72,6 +72,7 @@ namespace UnityEngine {
 			Input.touches.Clear();
 			Input.heldKeys.Clear();
 			Random.source = new System.Random(0);
+			Time.deltaTime = 1f / 60;
 		}
 
 		static void SendAll(GameObject target, string message, params object[] args) {

@@ -6,8 +6,8 @@ using System.Collections.Generic;
 namespace UnityEngine {
 
 	public static class Time {
-		/// <summary>A fixed frame of 1/60 s.</summary>
-		public static float deltaTime { get { return 1f / 60; } }
+		/// <summary>The frame's length: 1/60 s unless the host sets another.</summary>
+		public static float deltaTime { get; set; } = 1f / 60;
 	}
 
 	public static class Screen {
