@@ -121,7 +121,10 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	public void OnDeath() {
-		SetDeadState();
+		// Only the first hit of a run ends it; later hits while dead change nothing.
+		if (gameState == GAME) {
+			SetDeadState();
+		}
 	}
 	
 	/// <summary>

@@ -25,6 +25,12 @@ public class OverlayBlack : MonoBehaviour {
 	
 	void OnGUI()
 	{
+		// OnGUI also runs for layout and input events; the fade steps once a frame, on the repaint.
+		if(Event.current.type != EventType.Repaint)
+		{
+			return;
+		}
+		
 		if(indActive < 0)
 		{
 			if (alpha < 1) 

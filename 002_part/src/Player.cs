@@ -107,9 +107,8 @@ public class Player : MonoBehaviour {
 		}
 		else if (GameManager.gm.gameState == "dead")
 		{
-			// This step is not scaled by deltaTime, so the drift after death depends on frame
-			// rate.
-			rigidbody.transform.Translate(0, 0 , -GameManager.gm.trackSpeed * GameManager.gm.gameSpeed);
+			// After death the player drifts back with the track.
+			rigidbody.transform.Translate(0, 0 , -GameManager.gm.trackSpeed * GameManager.gm.gameSpeed * Time.deltaTime);
 		}
 		else if (GameManager.gm.gameState == "menu")
 		{

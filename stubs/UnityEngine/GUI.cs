@@ -24,6 +24,14 @@ namespace UnityEngine {
 	/// <summary>One thing drawn: kind is label, button or texture; alpha is GUI.color's.</summary>
 	public record Drawn(string kind, Rect rect, string text, float alpha);
 
+	public enum EventType { Repaint }
+
+	/// <summary>The GUI event being handled; the stand-in's one OnGUI call a frame is the repaint.</summary>
+	public class Event {
+		public static readonly Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class GUI {
 		public static Color color;
 		public static GUISkin skin;
