@@ -63,12 +63,12 @@ public class GroundManager : MonoBehaviour {
 	void Update () {
 		// The distance scrolled this frame. While playing it is also added to the score, so the
 		// score grows with time and speed.
-		float temp = GameManager.gm.trackSpeed * GameManager.gm.gameSpeed * Time.deltaTime;
+		float distance = GameManager.gm.trackSpeed * GameManager.gm.gameSpeed * Time.deltaTime;
 		if (GameManager.gm.gameState == GameManager.GAME) {
-			GameManager.gm.AddScore(temp);
+			GameManager.gm.AddScore(distance);
 		}
 		foreach (Transform g in groundQueue) {
-			g.transform.Translate(0, temp, 0);
+			g.transform.Translate(0, distance, 0);
 			if (g.localPosition.z < recycleOffset) {
 				// A tile past recycleOffset jumps back by the length of the whole chain. For
 				// example, 5 tiles of length 20 move back 100, which keeps the loop seamless.
@@ -77,13 +77,13 @@ public class GroundManager : MonoBehaviour {
 		}
 		foreach (Transform c in cloudQueue) {
 			// Sky layers move at half speed, and their recycle point is six times further out.
-			c.transform.Translate(0, temp / 2, 0);
+			c.transform.Translate(0, distance / 2, 0);
 			if (c.localPosition.z < recycleOffset * 6) {
 				c.transform.Translate(0, -cloudLength * cloudInstanceMax, 0);
 			}
 		}
 		foreach (Transform m in mountainQueue) {
-			m.transform.Translate(0, temp / 2, 0);
+			m.transform.Translate(0, distance / 2, 0);
 			if (m.localPosition.z < recycleOffset * 6) {
 				m.transform.Translate(0, -mountainLength * mountainInstanceMax, 0);
 			}

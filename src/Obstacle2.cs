@@ -32,11 +32,9 @@ public class Obstacle2 : MonoBehaviour {
 		rigidbody.transform.Translate(hSpeed * GameManager.gm.trackSpeed * GameManager.gm.gameSpeed * 
 		                            Time.deltaTime, 0, - speed * GameManager.gm.trackSpeed * GameManager.gm.gameSpeed * Time.deltaTime);
 		
-		Vector3 nSpeed = rigidbody.transform.localPosition;
-		
 		// The flip fires on the first frame past the edge; the next frame moves it back inside, so
 		// it does not flip again.
-		if (Mathf.Abs(nSpeed.x) > 8)
+		if (Mathf.Abs(rigidbody.transform.localPosition.x) > 8)
 		{
 			hSpeed = -hSpeed;
 		}

@@ -58,9 +58,9 @@ public class OverlayBlack : MonoBehaviour {
 			}
 		}
 		
-		Color temp = guiTexture.color;
-		temp.a = alpha;
-		guiTexture.color = temp;
+		Color color = guiTexture.color;
+		color.a = alpha;
+		guiTexture.color = color;
 		
 		
 	}
