@@ -6,13 +6,6 @@ public class PlayAdController : MonoBehaviour
     static PlayAdController	s_Controller;
     static AndroidJavaObject	jo;
     static int	iTime;
-    public PlayAdController()
-    {
-    }
-
-    static PlayAdController()
-    {
-    }
 
     public virtual void Awake()
     {
